@@ -116,9 +116,11 @@ namespace LORVETRO.PaymentGateway
                 }
                 else
                 {
-                    // On a failed response the grid keeps whatever it was last bound to. Only its
-                    // empty-data text changes.
+                    // On a failed response the grid is bound to no rows, so it shows the message as
+                    // its empty-data text.
                     grdLedgerReport.EmptyDataText = oGenResponse.Messages[0].ToString();
+                    grdLedgerReport.DataSource = new object[0];
+                    grdLedgerReport.DataBind();
                 }
             }
             catch (Exception ex)
