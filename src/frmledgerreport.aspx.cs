@@ -85,8 +85,8 @@ namespace LORVETRO.PaymentGateway
                 string strTransactionTypeID = ddlTransaction.SelectedValue.Trim();
                 string strOperationID = ddlAmount.SelectedValue.Trim();
                 
-                // The product list must hold a numeric value. Any other value throws here and is
-                // only logged.
+                // The product list must hold a numeric value. Any other value throws here, and the
+                // error is logged and shown in the grid.
                 int intProductID = Convert.ToInt32(ddlProduct.SelectedValue.Trim());
 
                 string strFromDate = "";
@@ -96,8 +96,8 @@ namespace LORVETRO.PaymentGateway
                 {
                     dblAmount = Convert.ToDouble(txtAmount.Text);
                     // Amounts go to the business layer in hundredths, so an entry of 12.5 is
-                    // passed as 1250. An empty box leaves 0. Text that is not a number throws and
-                    // is only logged, so no grid is bound.
+                    // passed as 1250. An empty box leaves 0. Text that is not a number throws, and
+                    // the error is logged and shown in the grid.
                     dblAmount = dblAmount * 100;
 
                 }
@@ -126,6 +126,9 @@ namespace LORVETRO.PaymentGateway
             catch (Exception ex)
             {
                 ErrorLog.WriteLog("PaymentGateway/frmLedgerReport.aspx", "GetLegderReport", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+                grdLedgerReport.EmptyDataText = ex.Message;
+                grdLedgerReport.DataSource = new object[0];
+                grdLedgerReport.DataBind();
             }
         }
         /// <summary>
@@ -146,7 +149,7 @@ namespace LORVETRO.PaymentGateway
 
                 // Splits on the first and last dash after slashes become dashes. "5/3/2024" gives
                 // day "05", month "3" and year "2024". A string with no dash throws, and the catch
-                // then substitutes the fixed fallback date.
+                // then passes it on unformatted.
                 strDay = strDateTime.Substring(0, strDateTime.IndexOf("-")).PadLeft(2, '0');
                 int intMLen = strDateTime.LastIndexOf("-") - (strDateTime.IndexOf("-") + 1);
                 strMonth = strDateTime.Substring((strDateTime.IndexOf("-") + 1), intMLen).ToUpper().Trim();
@@ -161,9 +164,9 @@ namespace LORVETRO.PaymentGateway
             }
             catch (Exception ex)
             {
-                // An empty or malformed date field falls back to this fixed date instead of
-                // failing the whole report.
-                strFormatedDateTime = "01/01/1980";
+                // An empty or malformed date field is passed on unformatted, so the business layer
+                // rejects it and the grid shows why.
+                strFormatedDateTime = strDateTime;
                 ErrorLog.WriteLog("PaymentGateway/frmLedgerReport.aspx", "FormatDateTime", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
             }
             return strFormatedDateTime;

@@ -82,11 +82,11 @@ namespace LORVETRO.Tests
         }
 
         [Fact]
-        public void FailuresAreLoggedFallenBackOrShown()
+        public void FailuresAreLoggedAndShown()
         {
-            Assert.DoesNotContain("id=\"grdLedgerReport\"", Post(Get(), "01-03-2024", "abc"));
+            Assert.Contains("<td colspan=\"7\">Input string", Post(Get(), "01-03-2024", "abc"));
             Assert.Contains("GetLegderReport: Input string", File.ReadAllText(AppContext.BaseDirectory + "../../../../src/App_Data/ErrorLog.txt"));
-            Assert.StartsWith("0|&nbsp;|Opening Balance|||0.00|,1|R1|", Rows(Post(Get(), "")));
+            Assert.Contains("valid DateTime.</td>", Post(Get(), ""));
             string strHtml = Post(Post(Get(), "01-03-2024"), "31-02-2024");
             Assert.Equal("", Rows(strHtml));
             Assert.Contains("<td colspan=\"7\">String was not recognized as a valid DateTime.</td>", strHtml);
