@@ -44,7 +44,7 @@ namespace LORVETRO.PaymentGateway
                 hidErrMsgTitle.Value = ErrorMessageTitle;
                 lblHidePopUpHdr.Text = "<script language='javascript'>HidePopUpHeader('" + ResourceManager.GetCultureSpecificNames(PageHeaderTitle) + "');</script>";
 
-                if (!this.Page.IsPostBack == true)
+                if (!IsPostBack)
                 {
                     // Added on first load only. Attributes persist through view state on later
                     // postbacks.
@@ -106,7 +106,7 @@ namespace LORVETRO.PaymentGateway
 
                 GenericResponse oGenResponse = new GenericResponse();
                 oGenResponse = LORVETRO.UserBL.User.GetLedgerReport(strUserID, strGroupID, strTransactionTypeID, strOperationID, dblAmount, strFromDate, strToDate, intProductID, GenericConfigManager.PG_CONN_STRING);
-                if (oGenResponse.ResponseStatus == true)
+                if (oGenResponse.ResponseStatus)
                 {
                     DataSet oDS = (DataSet)oGenResponse.ResponseObject;
 
