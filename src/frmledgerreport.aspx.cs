@@ -104,8 +104,7 @@ namespace LORVETRO.PaymentGateway
                 strFromDate = FormatDateTime(dtFromDate.Text.Trim());
                 strToDate = FormatDateTime(dtToDate.Text.Trim());
 
-                GenericResponse oGenResponse = new GenericResponse();
-                oGenResponse = LORVETRO.UserBL.User.GetLedgerReport(strUserID, strGroupID, strTransactionTypeID, strOperationID, dblAmount, strFromDate, strToDate, intProductID, GenericConfigManager.PG_CONN_STRING);
+                GenericResponse oGenResponse = LORVETRO.UserBL.User.GetLedgerReport(strUserID, strGroupID, strTransactionTypeID, strOperationID, dblAmount, strFromDate, strToDate, intProductID, GenericConfigManager.PG_CONN_STRING);
                 if (oGenResponse.ResponseStatus)
                 {
                     DataSet oDS = (DataSet)oGenResponse.ResponseObject;
@@ -118,7 +117,7 @@ namespace LORVETRO.PaymentGateway
                 {
                     // On a failed response the grid is bound to no rows, so it shows the message as
                     // its empty-data text.
-                    grdLedgerReport.EmptyDataText = oGenResponse.Messages[0].ToString();
+                    grdLedgerReport.EmptyDataText = oGenResponse.Messages[0];
                     grdLedgerReport.DataSource = new object[0];
                     grdLedgerReport.DataBind();
                 }
