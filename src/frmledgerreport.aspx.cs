@@ -199,8 +199,7 @@ namespace LORVETRO.PaymentGateway
                     // titles follow the user's culture.
                     for (int i = 0; i < e.Row.Cells.Count; i++)
                     {
-                        string strHeader = ResourceManager.GetCultureSpecificNames(e.Row.Cells[i].Text);
-                        e.Row.Cells[i].Text = strHeader;
+                        e.Row.Cells[i].Text = ResourceManager.GetCultureSpecificNames(e.Row.Cells[i].Text);
                     }
                 }
 
